@@ -220,20 +220,21 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
                         break;
                     }
                 default:
-                    break;
+                    // An unlisted TypDokumentu has no document, so no query is built.
+                    return null;
             }
 
 
-            // With an unlisted TypDokumentu the key column stays empty and the SQL is malformed,
-            // so only the three listed types yield a runnable query.
             return string.Format(@"select wartosc_brutto, numer from {0}
 where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
         }
 
         public static string Waga(string idDokumentu, TypDokumentu typDokumentu)
         {
-            // Validated once up front because the cases below concatenate the id directly instead
-            // of using string.Format.
+            // An unlisted TypDokumentu has no document id and gives null. Validated once up front
+            // because the cases below concatenate the id directly instead of using string.Format.
+            if (typDokumentu == TypDokumentu.BRAK)
+                return null;
             idDokumentu = Id(idDokumentu);
             switch (typDokumentu)
             {
