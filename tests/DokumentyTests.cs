@@ -82,16 +82,13 @@ public class DokumentyTests : IClassFixture<Serwer>
 }
 
 /// <summary>
-/// WF-MAG older than 7.70: no delivery places, and a contractor without TELEFON_FIRMOWY (older than 7.81).
+/// WF-MAG older than 7.70 (stary.sql): no delivery places, and a contractor without TELEFON_FIRMOWY.
 /// </summary>
-public class StaryWfMagTests : IClassFixture<Serwer>
+public class StaryWfMagTests : IClassFixture<SerwerStaryWfMag>
 {
     [Fact]
     public void StaraWersja_BezMiejscDostawyITelefonu()
     {
-        SQL.RunQuery("update WAPRODBSTATE set PRGWER = '7.60.0'");
-        SQL.RunQuery("alter table KONTRAHENT drop column TELEFON_FIRMOWY");
-
         WfMag wfMag = new WfMag("5", TypDokumentu.ZAMOWIENIE);
 
         Adres adres = Assert.Single(wfMag.adresyOdbiorcy);

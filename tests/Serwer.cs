@@ -54,3 +54,10 @@ public class SerwerBezDanych : Serwer
     {
     }
 }
+
+public class SerwerStaryWfMag : Serwer
+{
+    public SerwerStaryWfMag() : base("wfmag.sql", "przyklad.sql", "stary.sql")
+    {
+    }
+}
