@@ -17,7 +17,7 @@ namespace Microsoft.Web.Services3
     }
 
     /// <summary>
-    /// A SOAP 1.1 envelope with its Header and Body.
+    /// A SOAP 1.1 envelope, with an empty Header and Body to begin with.
     /// </summary>
     public class SoapEnvelope : XmlDocument
     {
@@ -31,11 +31,6 @@ namespace Microsoft.Web.Services3
         public XmlElement Header
         {
             get { return DocumentElement["Header", SoapNamespace]; }
-        }
-
-        public XmlElement Body
-        {
-            get { return DocumentElement["Body", SoapNamespace]; }
         }
     }
 }

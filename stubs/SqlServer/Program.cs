@@ -146,7 +146,6 @@ namespace SqlServer
 
         private void Login()
         {
-            Token(0xE3, t => { t.Write((byte)1); BVarchar(t, "WFMAG"); BVarchar(t, "master"); });
             Token(0xE3, t => { t.Write((byte)7); t.Write((byte)collation.Length); t.Write(collation); t.Write((byte)0); });
             Token(0xAD, t =>
             {
@@ -223,28 +222,13 @@ namespace SqlServer
                 DateTime data = dzienZero.AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() / 0.3));
                 return data.ToString(TSql.formatDaty);
             }
-            if (typ != 0xE7 && typ != 0xA7 && typ != 0xEF && typ != 0xAF)
+            if (typ != 0xE7 && typ != 0xA7)
                 throw new NotSupportedException("Parameter type 0x" + typ.ToString("X2"));
-            ushort max = r.ReadUInt16();
-            r.ReadBytes(5);
-            byte[] bajty;
-            if (max == 0xFFFF)
-            {
-                if (r.ReadUInt64() == ulong.MaxValue)
-                    return DBNull.Value;
-                MemoryStream plp = new MemoryStream();
-                for (int n; (n = r.ReadInt32()) > 0; )
-                    plp.Write(r.ReadBytes(n), 0, n);
-                bajty = plp.ToArray();
-            }
-            else
-            {
-                ushort n = r.ReadUInt16();
-                if (n == 0xFFFF)
-                    return DBNull.Value;
-                bajty = r.ReadBytes(n);
-            }
-            return (typ == 0xE7 || typ == 0xEF ? Encoding.Unicode : Encoding.GetEncoding(1250)).GetString(bajty);
+            r.ReadBytes(7); // max length, collation
+            ushort n = r.ReadUInt16();
+            if (n == 0xFFFF)
+                return DBNull.Value;
+            return (typ == 0xE7 ? Encoding.Unicode : Encoding.GetEncoding(1250)).GetString(r.ReadBytes(n));
         }
         #endregion
 
