@@ -155,9 +155,9 @@ namespace SqlServer
 
         private static TypKolumny Typ(object v)
         {
-            if (v is long || v is int || v is short || v is byte || v is bool)
+            if (v is long || v is int)
                 return TypKolumny.Calkowita;
-            if (v is double || v is float || v is decimal)
+            if (v is double || v is decimal)
                 return TypKolumny.Dziesietna;
             if (v is DateTime || v is string && data.IsMatch((string)v))
                 return TypKolumny.Data;
