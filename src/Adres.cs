@@ -1,3 +1,5 @@
+using System;
+
 namespace pp
 
 {
@@ -34,7 +36,8 @@ namespace pp
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // The same fields as Equals, so equal addresses hash alike.
+            return Tuple.Create(nazwa, ulica, kod, miejscowosc, kraj, telefon).GetHashCode();
         }
     }
 }

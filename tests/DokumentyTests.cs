@@ -56,6 +56,7 @@ public class DokumentyTests : IClassFixture<Serwer>
         Assert.Equal(ulice, kontrahent.adresyOdbiorcy.Select(a => a.ulica));
         Assert.Equal("jan@kowalski.example", kontrahent.PobierzMailOdbiorcy());
         Assert.Equal(ulice, brak.adresyOdbiorcy.Select(a => a.ulica));
+        Assert.Equal(ulice.Length, kontrahent.adresyOdbiorcy.Union(brak.adresyOdbiorcy).Count());
         Assert.Null(brak.adresNadawcy);
         Assert.Null(brak.numerDokumentu);
         Assert.Equal(1, brak.waga);
