@@ -589,7 +589,7 @@ where dataWyslania > @dataOd
         public int DateToInt(DateTime data)
         {
             DateTime startDate = new DateTime(1900, 01, 01);
-            return Convert.ToInt32((data - startDate).TotalDays + 36163);
+            return Convert.ToInt32((data.Date - startDate).TotalDays + 36163);
         }
 
         /// <summary>

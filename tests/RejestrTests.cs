@@ -26,6 +26,7 @@ public class RejestrTests : IClassFixture<Serwer>
         Assert.Equal(new object[] { "WZ 7/2026", new DateTime(2026, 12, 3), 0L }, new[] { wydanie["numer"], wydanie["data"], wydanie["DPD"] });
         Assert.Equal("FV 10/2026", faktury.Rows.Cast<DataRow>().Single()["numer"]);
         Assert.Null(wfMag.PobierzZamowienia("", od.AddDays(1), doDnia.AddDays(-1), ""));
+        Assert.Single(wfMag.PobierzZamowienia("", doDnia.AddHours(15), doDnia, "").Rows);
     }
 
     [Fact]
