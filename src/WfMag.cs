@@ -315,7 +315,7 @@ where dataWyslania > @dataOd
                      pobranieDLA = pobranieDLA + " , ";
               }
 
-              if(pobranieDLA.Contains(data.Rows[0][0].ToString())){           
+              if(Array.IndexOf(pobranieDLA.Split(new[] { " , " }, StringSplitOptions.RemoveEmptyEntries), data.Rows[0][0].ToString()) >= 0){           
                    pobranie = true;
               }
 

@@ -68,6 +68,8 @@ public class RejestrTests : IClassFixture<Serwer>
             wfMag.PobierzDane(QUERY.UstawioneFormyPlatnosci()).Rows.Cast<DataRow>().SelectMany(r => new[] { r["nazwa"], r["is_enabled"] }));
         Assert.True(new WfMag("9", TypDokumentu.DOKUMENT_HANDLOWY).pobranie);
         Assert.False(new WfMag("5", TypDokumentu.ZAMOWIENIE).pobranie);
+        SQL.RunQuery("update ZAMOWIENIE set FORMA_PLATNOSCI = '' where ID_ZAMOWIENIA = 6");
+        Assert.False(new WfMag("6", TypDokumentu.ZAMOWIENIE).pobranie);
     }
 
     [Fact]
