@@ -238,8 +238,8 @@ where dataWyslania > @dataOd
                     using (SqlCommand cmd = new SqlCommand(query, conn))
                     {
                         conn.Open();
-                        cmd.Parameters.Add(new SqlParameter("@dataOd", SqlDbType.DateTime)).Value = from.AddHours(0 - from.Hour);
-                        cmd.Parameters.Add(new SqlParameter("@dataDo", SqlDbType.DateTime)).Value = to.AddHours(23 - to.Hour);
+                        cmd.Parameters.Add(new SqlParameter("@dataOd", SqlDbType.DateTime)).Value = from.Date;
+                        cmd.Parameters.Add(new SqlParameter("@dataDo", SqlDbType.DateTime)).Value = to.Date.AddDays(1);
                         SqlDataReader reader = cmd.ExecuteReader();
                         while (reader.Read())
                         {
