@@ -5,7 +5,7 @@ using pp;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: what a WF-MAG window loads for a document or a contractor (rows of przyklad.sql).
+/// What a WF-MAG window loads for a document or a contractor (rows of przyklad.sql).
 /// </summary>
 public class DokumentyTests : IClassFixture<Serwer>
 {

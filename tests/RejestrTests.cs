@@ -7,7 +7,7 @@ using pp.Properties;
 using Xunit;
 
 /// <summary>
-/// Jobs 4, 5, 7 and 8 on przyklad.sql: document lists, the tracking number, cash on delivery, sent shipments.
+/// Document lists, the tracking number, cash on delivery and sent shipments on przyklad.sql.
 /// </summary>
 public class RejestrTests : IClassFixture<Serwer>
 {
@@ -90,7 +90,7 @@ public class RejestrTests : IClassFixture<Serwer>
 }
 
 /// <summary>
-/// Job 6 on WF-MAG's tables without the add-on: setting up, twice.
+/// Setting up the add-on twice on WF-MAG's tables without it.
 /// </summary>
 public class UstawieniaTests : IClassFixture<SerwerBezDanych>
 {
