@@ -168,7 +168,7 @@ where ID_KONTRAHENTA = {0}", idKontrahenta);
 
         public static string FormaPlatnosci(string idDokumentu, TypDokumentu typDokumentu)
         {
-            string s_typ_dok= "";
+            string kolumnaId= "";
             switch (typDokumentu)
             {
                 // Warehouse documents have no payment form column, so no query is built.
@@ -179,12 +179,12 @@ where ID_KONTRAHENTA = {0}", idKontrahenta);
                     }
                 case TypDokumentu.DOKUMENT_HANDLOWY:
                     {
-                        s_typ_dok ="id_dokumentu_handlowego";
+                        kolumnaId ="id_dokumentu_handlowego";
                         break;
                     }
                 case TypDokumentu.ZAMOWIENIE:
                     {
-                        s_typ_dok = "id_zamowienia";
+                        kolumnaId = "id_zamowienia";
                         break;
                     }
                 default:
@@ -196,27 +196,27 @@ where ID_KONTRAHENTA = {0}", idKontrahenta);
             // table that has FORMA_PLATNOSCI; warehouse documents return null before reaching
             // here.
             return string.Format(@"select FORMA_PLATNOSCI from {0}
-where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
+where {1} =  {2}", typDokumentu.ToString(), kolumnaId, Id(idDokumentu));
         }
 
         public static string KwotaNumer(string idDokumentu, TypDokumentu typDokumentu)
         {
-            string s_typ_dok = "";
+            string kolumnaId = "";
             switch (typDokumentu)
             {
                 case TypDokumentu.DOKUMENT_MAGAZYNOWY:
                     {
-                        s_typ_dok = "id_dok_magazynowego";
+                        kolumnaId = "id_dok_magazynowego";
                         break;
                     }
                 case TypDokumentu.DOKUMENT_HANDLOWY:
                     {
-                        s_typ_dok = "id_dokumentu_handlowego";
+                        kolumnaId = "id_dokumentu_handlowego";
                         break;
                     }
                 case TypDokumentu.ZAMOWIENIE:
                     {
-                        s_typ_dok = "id_zamowienia";
+                        kolumnaId = "id_zamowienia";
                         break;
                     }
                 default:
@@ -226,7 +226,7 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
 
 
             return string.Format(@"select wartosc_brutto, numer from {0}
-where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
+where {1} =  {2}", typDokumentu.ToString(), kolumnaId, Id(idDokumentu));
         }
 
         public static string Waga(string idDokumentu, TypDokumentu typDokumentu)
@@ -288,22 +288,22 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
 
         public static string IdKontrahenta(string idDokumentu, TypDokumentu typDokumentu)
         {
-            string s_typ_dok = "";
+            string kolumnaId = "";
             switch (typDokumentu)
             {
                 case TypDokumentu.DOKUMENT_MAGAZYNOWY:
                     {
-                        s_typ_dok = "id_dok_magazynowego";
+                        kolumnaId = "id_dok_magazynowego";
                         break;
                     }
                 case TypDokumentu.DOKUMENT_HANDLOWY:
                     {
-                        s_typ_dok = "id_dokumentu_handlowego";
+                        kolumnaId = "id_dokumentu_handlowego";
                         break;
                     }
                 case TypDokumentu.ZAMOWIENIE:
                     {
-                        s_typ_dok = "id_zamowienia";
+                        kolumnaId = "id_zamowienia";
                         break;
                     }
                 default:
@@ -311,7 +311,7 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
             }
 
             return string.Format(@"select ID_KONTRAHENTA from {0}
-where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
+where {1} =  {2}", typDokumentu.ToString(), kolumnaId, Id(idDokumentu));
         }
 
 
@@ -320,22 +320,22 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
 
         public static string Pola(string idDokumentu, TypDokumentu typDokumentu)
         {
-            string s_typ_dok = "";
+            string kolumnaId = "";
             switch (typDokumentu)
             {
                 case TypDokumentu.DOKUMENT_MAGAZYNOWY:
                     {
-                        s_typ_dok = "id_dok_magazynowego";
+                        kolumnaId = "id_dok_magazynowego";
                         break;
                     }
                 case TypDokumentu.DOKUMENT_HANDLOWY:
                     {
-                        s_typ_dok = "id_dokumentu_handlowego";
+                        kolumnaId = "id_dokumentu_handlowego";
                         break;
                     }
                 case TypDokumentu.ZAMOWIENIE:
                     {
-                        s_typ_dok = "id_zamowienia";
+                        kolumnaId = "id_zamowienia";
                         break;
                     }
                 default:
@@ -344,7 +344,7 @@ where {1} =  {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
 
             return string.Format(
                     @"select numer, uwagi, pole1, pole2, pole3, pole4, pole5, pole6, pole7, pole8, pole9, pole10 from {0}
-where {1} = {2}", typDokumentu.ToString(), s_typ_dok, Id(idDokumentu));
+where {1} = {2}", typDokumentu.ToString(), kolumnaId, Id(idDokumentu));
         }
 
         #endregion
