@@ -113,9 +113,9 @@ namespace SqlServer
                 literaly.Add(m.Value);
                 return "\u0001" + (literaly.Count - 1) + "\u0001";
             });
-            Match m2 = top.Match(t);
-            if (m2.Success)
-                t = "select" + t.Substring(m2.Length) + " limit " + m2.Groups[1].Value;
+            Match mTop = top.Match(t);
+            if (mTop.Success)
+                t = "select" + t.Substring(mTop.Length) + " limit " + mTop.Groups[1].Value;
             for (int i = 0; i < zamiany.GetLength(0); i++)
                 t = Regex.Replace(t, zamiany[i, 0], zamiany[i, 1], opcje);
             return Regex.Replace(t, "\u0001(\\d+)\u0001", m => literaly[int.Parse(m.Groups[1].Value)]);
